@@ -26,6 +26,13 @@ public class ScriptsTests {
 	}
 
 	[Fact]
+	public void ADragToTheRightTurnsTheGlobeAboutMinusY () {
+		Program.Play("512,384", "530,384", "550,384", "570,384");
+		Vector3 spin = body.angularVelocity;
+		Assert.True(Program.globe.transform.rotation.q.Y < 0 && spin.y < 0 && spin.x == 0 && spin.z == 0);
+	}
+
+	[Fact]
 	public void AwakeRaisesZeroAveragesSoATapLeavesAFiniteSpin () {
 		Program.globe.GetComponent<rotatescript>().numberAverages = 0;
 		Program.Call("Awake");
